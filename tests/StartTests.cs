@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using System.Linq;
 using System.Windows.Forms;
 using WoCa2_1_1_2;
@@ -22,6 +24,37 @@ public class StartTests
 			Assert.Empty(Ui.Boxes);
 			Ui.Exit(form);
 			Assert.True(form.IsDisposed);
+		});
+	}
+}
+
+public class LanguageTests
+{
+	[Fact]
+	public void RussianTurnsTextsAndWeeksAndComesBackAtNextStart()
+	{
+		Ui.Run(() => {
+			string anna = Ui.Profile("2026010100000", "Anna", "", 28, new DateTime(2026, 1, 5));
+			MainForm form = Ui.Start();
+			Ui.Open(form, anna);
+			Ui.Year(form, 2026);
+			MenuItem languages = form.Menu.MenuItems[6].MenuItems[6];
+			Assert.Equal(new[] { "English", "Русский" }, languages.MenuItems.Cast<MenuItem>().Select(m => m.Text).OrderBy(t => t));
+			Ui.Item(languages, "Русский").PerformClick();
+			Ui.Pump();
+			Assert.Equal("Файл", form.Menu.MenuItems[0].Text);
+			Assert.Equal("Пн", Ui.Field<ArrayList>(form, "DNI")[0]);
+			PnelS sunday = Ui.Cell(form, 1, 4), monday = Ui.Cell(form, 1, 5);
+			Assert.True(monday.Left < sunday.Left);
+			Assert.Equal("rus", ((ConMenuKn)monday.ContextMenu).langShem);
+			Ui.Exit(form);
+
+			form = Ui.Start();
+			Assert.Equal("Файл", form.Menu.MenuItems[0].Text);
+			Ui.Item(form.Menu.MenuItems[6].MenuItems[6], "English").PerformClick();
+			Assert.Equal("File", form.Menu.MenuItems[0].Text);
+			Assert.Equal("Su", Ui.Field<ArrayList>(form, "DNI")[0]);
+			Ui.Exit(form);
 		});
 	}
 }

@@ -193,6 +193,13 @@ static class Ui
 		return folder;
 	}
 
+	/// <summary>Goes to a year with the + and - buttons.</summary>
+	public static void Year(MainForm form, int year)
+	{
+		while (Field<int>(form, "GOD") != year) Press(form, Field<int>(form, "GOD") < year ? "+" : "-");
+		Pump();
+	}
+
 	/// <summary>Profile menu: opens the profile of that folder.</summary>
 	public static void Open(MainForm form, string folder)
 	{
