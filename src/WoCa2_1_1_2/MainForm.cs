@@ -3291,11 +3291,8 @@ namespace WoCa2_1_1_2
 						
 						
 						var++;
-						
+						koll_god++;
 					}
-					
-					koll_god++;
-					
 				}
 				
 			} catch {
