@@ -2120,7 +2120,7 @@ namespace WoCa2_1_1_2
     			}
 				int ss333 = ss2221/ srok;
 				int ss444 = ss2221 - (ss333* srok);
-				if (ss222 >= 0) {
+				if (ss222 >= 0 && ss444 > 0) {
 					sroknumden = ss444;
 				} else {
 					sroknumden = srok-ss444;
@@ -3848,7 +3848,7 @@ namespace WoCa2_1_1_2
     		}
 			int ss333 = ss2221/ srok;
 			int ss444 = ss2221 - (ss333* srok);
-			if(ss22 >= 0) {
+			if(ss22 >= 0 && ss444 > 0) {
 				sroknumden = ss444;
 			} else {
 				sroknumden = srok-ss444;
