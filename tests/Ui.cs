@@ -32,10 +32,7 @@ static class Ui
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 			Application.ThreadException += (s, e) => errors.Add(e.Exception.ToString());
-			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-			timer.Interval = 50;
-			timer.Tick += (s, e) => AnswerOpenDialog();
-			timer.Start();
+			Watch();
 			foreach (Action a in work.GetConsumingEnumerable()) a();
 		});
 		thread.IsBackground = true;
@@ -82,6 +79,16 @@ static class Ui
 		answers.Add(new KeyValuePair<Type, Action<Form>>(boxType, f => f.DialogResult = result));
 	}
 
+	/// <summary>A timer that answers dialogs; Mono does not tick a timer again while its own tick runs.</summary>
+	static System.Windows.Forms.Timer Watch()
+	{
+		System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+		timer.Interval = 50;
+		timer.Tick += (s, e) => AnswerOpenDialog();
+		timer.Start();
+		return timer;
+	}
+
 	static void AnswerOpenDialog()
 	{
 		Form open = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !answered.Contains(f));
@@ -90,6 +97,7 @@ static class Ui
 		Seen.Add(open);
 		if (open.GetType() == boxType) Boxes.Add((string)boxType.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open));
 		int i = answers.FindIndex(a => a.Key.IsInstanceOfType(open));
+		System.Windows.Forms.Timer nested = Watch();
 		try {
 			if (i >= 0) {
 				Action<Form> act = answers[i].Value;
@@ -105,6 +113,7 @@ static class Ui
 			errors.Add(e.ToString());
 			open.DialogResult = DialogResult.Cancel;
 		}
+		nested.Dispose();
 	}
 
 	/// <summary>Creates and shows MainForm as Main does, and answers the trial reminder and "What's new".</summary>
