@@ -4137,6 +4137,22 @@ namespace WoCa2_1_1_2
 				red_mes = mes2+1;
 				red_den_text = ProfPranString;
 				red_den_faz = kar2;
+			} else if (e.Button == System.Windows.Forms.MouseButtons.Left & (ProfPranString != null | GosPranString != null | ReligPranString != null)) {
+				PanelText podskaz = new PanelText();
+				podskaz.Name = "podskaz_"+pol2;
+				podskaz.ProfPrazdnString = ProfPranString;
+				podskaz.GosPrazdnString = GosPranString;
+				podskaz.ReligPrazdnString = ReligPranString;
+				podskaz.MenuProfName = MenuProfName;
+				podskaz.MenuGosName = MenuGosName;
+				podskaz.MenuReligName = MenuReligName;
+				podskaz.x = pans.Left;
+				podskaz.y = pans.Top;
+				podskaz.xmax = this.ClientSize.Width;
+				podskaz.ymax = this.ClientSize.Height;
+				podskaz.Parent = this;
+				podskaz.BringToFront();
+				timer1.Start();
 			}
 		}
 		
