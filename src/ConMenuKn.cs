@@ -48,6 +48,7 @@ public class ConMenuKn : ContextMenu
 		public MenuItem addmet=new MenuItem();
 		public MenuItem delmet=new MenuItem();
 		public MenuItem statkont=new MenuItem();
+		public EventHandler vismet;
 		public int addzap_int=0;
 		public int redzap_int=0;
 		public int delzap_int=0;
@@ -288,6 +289,7 @@ public class ConMenuKn : ContextMenu
 				m44.OwnerDraw=true;
 				m44.MeasureItem += new MeasureItemEventHandler(M44);
 				m44.DrawItem += new DrawItemEventHandler(D44);
+				m44.Click += vismet;
 		
 				m4.MenuItems.Add(m44);
 				this.MenuItems.Add(m4);

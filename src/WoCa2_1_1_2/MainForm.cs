@@ -2446,6 +2446,7 @@ namespace WoCa2_1_1_2
 								codenew1.MetkaString = MetkaString;
 								codenew1.MetkaFaza = MetkaFaza;
 								codenew1.MetkaOcenka = MetkaOcenka;
+								codenew1.vismet = new System.EventHandler(this.VisMetka);
 							}
 							
 							if(den1 == prazn) {
