@@ -708,6 +708,9 @@ namespace WoCa2_1_1_2
 			sts.statmes = statmes;
 			sts.statocen = statocen;
 			sts.obshkol = kol1;
+			if (langShem == "en") {
+				statnedel = new int[] {statnedel[6], statnedel[0], statnedel[1], statnedel[2], statnedel[3], statnedel[4], statnedel[5]};
+			}
 			sts.statnedel = statnedel;
 			sts.ShowDialog();
 		}
