@@ -190,6 +190,18 @@ static class Ui
 		return menu;
 	}
 
+	/// <summary>Measures and draws an owner-drawn menu item as the menu does when it shows.</summary>
+	public static void Draw(MenuItem item)
+	{
+		using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(220, 400))
+		using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp)) {
+			MeasureItemEventArgs m = new MeasureItemEventArgs(g, 0);
+			typeof(MenuItem).GetMethod("OnMeasureItem", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, new object[] { m });
+			DrawItemEventArgs d = new DrawItemEventArgs(g, System.Drawing.SystemFonts.MenuFont, new System.Drawing.Rectangle(0, 0, m.ItemWidth, m.ItemHeight), 0, DrawItemState.None);
+			typeof(MenuItem).GetMethod("OnDrawItem", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, new object[] { d });
+		}
+	}
+
 	/// <summary>Writes a profile the way the program stores it, in a folder named as the program names them.</summary>
 	public static string Profile(string folder, string name, string pass, int srok, DateTime start, int bleeding = 4, int ovul = 0)
 	{
