@@ -465,19 +465,23 @@ public class OprogForm : Form
 
   /// <summary>
   /// An empty n.wc file next to the executable stands for "don't show at startup"; only its
-  /// presence matters. Unchecking the box deletes the file.
+  /// presence matters. Unchecking the box deletes the file. The About box (copir set) hides the box
+  /// and leaves the file as it is.
   /// </summary>
   public void Ok(object obj, System.EventArgs e)
     {
       string txtFilePath = System.Reflection.Assembly.GetExecutingAssembly().Location;
       string filePath=Path.GetDirectoryName(txtFilePath);
       string trek=filePath+"\\n.wc";
-      if (this.CheckBox1.Checked)
+      if (this.copir=="")
 	{
-	if (!File.Exists(trek)) File.Create(trek).Close();
+	if (this.CheckBox1.Checked)
+	  {
+	  if (!File.Exists(trek)) File.Create(trek).Close();
+	  }
+	else
+	  if (File.Exists(trek)) File.Delete(trek);
 	}
-      else
-	if (File.Exists(trek)) File.Delete(trek);
       this.Close();
     }
 
