@@ -437,6 +437,7 @@ namespace WoCa2_1_1_2
 						this.contextMenu2.MenuItems.Add(closeform1);
 					} 
 				BallTip_int = 0;
+				BallTipVis = 1;
 				DenCikla();
 				TrayTextIcon();
 				this.MenuReligIndex = -1;
