@@ -32,7 +32,6 @@ static class Ui
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 			Application.ThreadException += (s, e) => errors.Add(e.Exception.ToString());
-			Watch();
 			foreach (Action a in work.GetConsumingEnumerable()) a();
 		});
 		thread.IsBackground = true;
@@ -50,6 +49,7 @@ static class Ui
 			Dictionary<string, byte[]> kept = files.Where(f => new FileInfo(f).Length < 4096).ToDictionary(f => f, File.ReadAllBytes);
 			string[] dirs = Directory.GetDirectories(Dir);
 			answers.Clear(); answered.Clear(); errors.Clear(); Boxes.Clear(); Seen.Clear();
+			System.Windows.Forms.Timer watch = Watch();
 			try {
 				test();
 				if (errors.Count > 0) throw new Exception(string.Join("\n", errors));
@@ -57,6 +57,17 @@ static class Ui
 				failure = new Exception(string.Join("\n", errors), e);
 			}
 			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Dispose();
+			watch.Dispose();
+			// Mono keeps the tray icon's window in its window table after the icon is disposed; left there,
+			// it is finalized at exit, after the display has gone, and the process fails. The icon is
+			// disposed once more here, while the display is there, and takes its window with it.
+			System.Collections.Hashtable windows = (System.Collections.Hashtable)typeof(NativeWindow).GetField("window_collection", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			foreach (Control c in windows.Values.Cast<NativeWindow>().Select(w => Control.FromHandle(w.Handle)).Where(c => c != null && c.GetType().Name == "NotifyIconWindow").ToArray())
+				Field<NotifyIcon>(c, "owner").Dispose();
+			for (int i = 0; i < 3; i++) {
+				GC.Collect();
+				GC.WaitForPendingFinalizers();
+			}
 			foreach (string d in Directory.GetDirectories(Dir).Except(dirs)) Directory.Delete(d, true);
 			// d.wc is the program's record of the trial start: it stays.
 			foreach (string f in Directory.GetFiles(Dir, "*", SearchOption.AllDirectories).Except(files)) if (Path.GetFileName(f) != "d.wc") File.Delete(f);
