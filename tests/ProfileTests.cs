@@ -53,9 +53,11 @@ public class ProfileTests
 			Ui.Open(form, anna);
 			Assert.Equal(365 + (DateTime.IsLeapYear(today.Year) ? 1 : 0), form.Controls.OfType<PnelS>().Count());
 			Func<int, PnelS> day = n => Ui.Cell(form, today.AddDays(n).Month, today.AddDays(n).Day);
-			if (today.DayOfYear > 9) Assert.Equal(2, day(-9).kras);   // bleeding
-			Assert.Equal(1, day(-2).kras);                              // cycle day 8: infertile
-			Assert.Equal(3, day(0).kras);                               // day 10: fertile
+			if (today.DayOfYear > 9) {
+				Assert.Equal(2, day(-9).kras);   // bleeding
+				Assert.Equal(1, day(-2).kras);   // cycle day 8: infertile
+			}
+			Assert.Equal(3, day(0).kras);        // day 10: fertile
 			Assert.Equal(today.Day.ToString(), day(0).dat);
 			Assert.Equal(1, day(0).seg);
 			Assert.Equal(0, day(1).seg);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using WoCa2_1_1_2;
@@ -18,10 +19,15 @@ public class StartTests
 			Assert.Equal("No profile", form.Menu.MenuItems[1].MenuItems[1].Text);
 			Assert.Equal("December", Ui.Field<System.Collections.ArrayList>(form, "MES")[11]);
 			Assert.Equal("Su", Ui.Field<System.Collections.ArrayList>(form, "DNI")[0]);
-			Assert.Contains(Ui.Seen, f => f is Progress);
+			double[] trial;   // the program's record of the trial's start: day, month, year
+			using (BinaryReader r = new BinaryReader(File.OpenRead(Path.Combine(Ui.Dir, "d.wc"))))
+				trial = new[] { r.ReadDouble(), r.ReadDouble(), r.ReadDouble() };
+			bool inTrial = (DateTime.Today - new DateTime((int)trial[2], (int)trial[1], (int)trial[0])).TotalDays <= 30;
+			Assert.Equal(inTrial, Ui.Seen.Any(f => f is Progress));
 			Assert.Contains(Ui.Seen, f => f is OprogForm && f.Text == "What's new");
 			Assert.True(Ui.Field<NotifyIcon>(form, "notifyIcon1").Visible);
 			Assert.Empty(Ui.Boxes);
+			Assert.Equal(Shortcut.CtrlDel, form.Menu.MenuItems[0].MenuItems[9].Shortcut);
 			Ui.Exit(form);
 			Assert.True(form.IsDisposed);
 		});
