@@ -7,15 +7,6 @@ using Xunit;
 
 public class CalendarTests
 {
-	static MainForm Open()
-	{
-		string anna = Ui.Profile("2026010100000", "Anna", "", 28, new DateTime(2026, 1, 5));
-		MainForm form = Ui.Start();
-		Ui.Open(form, anna);
-		Ui.Year(form, 2026);
-		return form;
-	}
-
 	/// <summary>A holiday list as the program stores it: its name, then day, month and text of each holiday.</summary>
 	static string List(string file, string name, int day, int month, string text)
 	{
@@ -54,7 +45,7 @@ public class CalendarTests
 		Ui.Run(() => {
 			List("1.gos", "Testland", 8, 3, "Women's day");
 			List("2.rel", "Testfaith", 7, 1, "Christmas");
-			MainForm form = Open();
+			MainForm form = Ui.StartWithAnna();
 			Assert.Equal("State holidays (1)", form.Menu.MenuItems[2].Text);
 			Ui.Item(form.Menu.MenuItems[2], "Testland").PerformClick();
 			Ui.Item(form.Menu.MenuItems[3], "Testfaith").PerformClick();
@@ -76,7 +67,7 @@ public class CalendarTests
 	public void FullMoonDotsComeAndGo()
 	{
 		Ui.Run(() => {
-			MainForm form = Open();
+			MainForm form = Ui.StartWithAnna();
 			MenuItem moon = form.Menu.MenuItems[4].MenuItems[0];
 			Assert.Equal(Shortcut.CtrlM, moon.Shortcut);
 			moon.PerformClick();
@@ -94,7 +85,7 @@ public class CalendarTests
 	public void ProbableSexDrawsBlueAtOvulationAndPinkBeforeIt()
 	{
 		Ui.Run(() => {
-			MainForm form = Open();
+			MainForm form = Ui.StartWithAnna();
 			MenuItem sex = form.Menu.MenuItems[5].MenuItems[0];
 			Assert.Equal(Shortcut.CtrlS, sex.Shortcut);
 			sex.PerformClick();
@@ -108,7 +99,7 @@ public class CalendarTests
 	public void ThemeChangesColoursAndIsKeptForTheProfile()
 	{
 		Ui.Run(() => {
-			MainForm form = Open();
+			MainForm form = Ui.StartWithAnna();
 			System.Drawing.Color first = Ui.Cell(form, 1, 12).color_z1;
 			MenuItem theme = form.Menu.MenuItems[6].MenuItems[4];
 			Assert.Equal(Shortcut.CtrlT, theme.Shortcut);

@@ -5,18 +5,9 @@ using System.Windows.Forms;
 using WoCa2_1_1_2;
 using Xunit;
 
+// Anna's cycle starts on Monday 5 January 2026: Monday 12 January is its day 8.
 public class DayTests
 {
-	// A profile whose cycle starts on Monday 5 January 2026; Monday 12 January is its day 8.
-	static MainForm Open()
-	{
-		string anna = Ui.Profile("2026010100000", "Anna", "", 28, new DateTime(2026, 1, 5));
-		MainForm form = Ui.Start();
-		Ui.Open(form, anna);
-		Ui.Year(form, 2026);
-		return form;
-	}
-
 	static void Click(MainForm form, int month, int day, params string[] path)
 	{
 		Menu menu = Ui.DayMenu(Ui.Cell(form, month, day));
@@ -34,7 +25,7 @@ public class DayTests
 	public void DayMenuShowsDateZodiacAndEstimateWithTheDayCommands()
 	{
 		Ui.Run(() => {
-			MainForm form = Open();
+			MainForm form = Ui.StartWithAnna();
 			ConMenuKn menu = Ui.DayMenu(Ui.Cell(form, 1, 12));
 			Assert.Equal(new[] { "", "Conception and birth", "-", "Add note", "-", "Add contact mark", "-", "Contact mark statistics" },
 				menu.MenuItems.Cast<MenuItem>().Select(m => m.Text));
@@ -50,7 +41,7 @@ public class DayTests
 	public void NoteIsAddedEditedAndDeletedInTheProfzFile()
 	{
 		Ui.Run(() => {
-			MainForm form = Open();
+			MainForm form = Ui.StartWithAnna();
 			Ui.Answer<NewZapLForm>(d => { d.t1.Text = "Doctor at ten"; Ui.Press(d, "OK"); });
 			Click(form, 1, 12, "Add note");
 			Assert.Equal("Doctor at ten", Ui.Cell(form, 1, 12).ProfPrazdnString);
@@ -75,7 +66,7 @@ public class DayTests
 	public void ContactMarkIsAddedViewedCountedAndDeleted()
 	{
 		Ui.Run(() => {
-			MainForm form = Open();
+			MainForm form = Ui.StartWithAnna();
 			string marks = Path.Combine(Ui.Dir, "2026010100000", "2026.m");
 			Ui.Answer<RedMetkaForm>(d => { d.r4.Checked = true; d.t1.Text = "Fine"; Ui.Press(d, "OK"); });
 			Click(form, 1, 12, "Add contact mark");
@@ -116,7 +107,7 @@ public class DayTests
 	public void LeftClickOnADayWithANoteShowsThePanelUntilTheCalendarIsRedrawn()
 	{
 		Ui.Run(() => {
-			MainForm form = Open();
+			MainForm form = Ui.StartWithAnna();
 			Ui.Answer<NewZapLForm>(d => { d.t1.Text = "Doctor at ten"; Ui.Press(d, "OK"); });
 			Click(form, 1, 12, "Add note");
 			Ui.Mouse(Ui.Cell(form, 1, 13), MouseButtons.Left);

@@ -88,9 +88,7 @@ public class ProfileTests
 	public void NoProfileDrawsDayNumbersWithoutCycleColours()
 	{
 		Ui.Run(() => {
-			string anna = Ui.Profile("2026010100000", "Anna", "", 28, new DateTime(2026, 1, 5));
-			MainForm form = Ui.Start();
-			Ui.Open(form, anna);
+			MainForm form = Ui.StartWithAnna();
 			MenuItem none = form.Menu.MenuItems[1].MenuItems[form.Menu.MenuItems[1].MenuItems.Count - 1];
 			Assert.Equal(Shortcut.CtrlN, none.Shortcut);
 			none.PerformClick();
@@ -108,9 +106,7 @@ public class ProfileTests
 	public void EditOpenProfileShowsItsSettingsAndSavesTheChange()
 	{
 		Ui.Run(() => {
-			string anna = Ui.Profile("2026010100000", "Anna", "", 28, new DateTime(2026, 1, 5));
-			MainForm form = Ui.Start();
-			Ui.Open(form, anna);
+			MainForm form = Ui.StartWithAnna();
 			Ui.Answer<NewProfForm>(d => {
 				Assert.Equal("Anna", d.t1.Text);
 				Assert.Equal(28, d.ud3.Value);
@@ -121,7 +117,7 @@ public class ProfileTests
 			form.Menu.MenuItems[0].MenuItems[1].PerformClick();
 			Assert.Equal("Anya", form.Menu.MenuItems[1].MenuItems.OfType<MenProf>().Single(m => m.Checked).Text);
 			Assert.Contains("-- Anya", Balloon(form));
-			using (BinaryReader r = new BinaryReader(File.OpenRead(Path.Combine(Ui.Dir, anna, anna + ".prof"))))
+			using (BinaryReader r = new BinaryReader(File.OpenRead(Path.Combine(Ui.Dir, "2026010100000", "2026010100000.prof"))))
 				Assert.Equal("Anya", r.ReadString());
 		});
 	}

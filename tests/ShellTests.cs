@@ -81,9 +81,7 @@ public class ShellTests
 	public void LegendShowsTheColourKeyWithTheOpenProfilesCycle()
 	{
 		Ui.Run(() => {
-			string anna = Ui.Profile("2026010100000", "Anna", "", 28, new DateTime(2026, 1, 5));
-			MainForm form = Ui.Start();
-			Ui.Open(form, anna);
+			MainForm form = Ui.StartWithAnna();
 			Ui.Answer<LegendForm>(d => {
 				Ui.Pump();
 				Assert.Equal("Legend: Anna", d.Text);
@@ -157,9 +155,7 @@ public class ShellTests
 	public void TrayIconShowsTheBalloonAndItsMenu()
 	{
 		Ui.Run(() => {
-			string anna = Ui.Profile("2026010100000", "Anna", "", 28, new DateTime(2026, 1, 5));
-			MainForm form = Ui.Start();
-			Ui.Open(form, anna);
+			MainForm form = Ui.StartWithAnna();
 			TrayEvent(form, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 			Assert.Contains(Application.OpenForms.Cast<Form>(), f => f.GetType().Name == "BalloonWindow" && f.Text.StartsWith("Cycle day: "));
 			ContextMenu menu = Tray(form).ContextMenu;

@@ -40,9 +40,7 @@ public class LanguageTests
 	public void RussianTurnsTextsAndWeeksAndComesBackAtNextStart()
 	{
 		Ui.Run(() => {
-			string anna = Ui.Profile("2026010100000", "Anna", "", 28, new DateTime(2026, 1, 5));
-			MainForm form = Ui.Start();
-			Ui.Open(form, anna);
+			MainForm form = Ui.StartWithAnna();
 			Ui.Year(form, 2026);
 			MenuItem languages = form.Menu.MenuItems[6].MenuItems[6];
 			Assert.Equal(new[] { "English", "Русский" }, languages.MenuItems.Cast<MenuItem>().Select(m => m.Text).OrderBy(t => t));

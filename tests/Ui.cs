@@ -24,6 +24,7 @@ static class Ui
 	static readonly List<string> errors = new List<string>();
 	public static readonly List<string> Boxes = new List<string>();
 	public static readonly List<Form> Seen = new List<Form>();
+	static readonly List<Control> dropped = new List<Control>();
 	static readonly Type boxType = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
 
 	static Ui()
@@ -58,9 +59,11 @@ static class Ui
 			}
 			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Dispose();
 			watch.Dispose();
-			// Mono keeps the tray icon's window in its window table after the icon is disposed; left there,
-			// it is finalized at exit, after the display has gone, and the process fails. The icon is
-			// disposed once more here, while the display is there, and takes its window with it.
+			// What is left to finalize at exit runs after the display has gone, and the process fails: the
+			// day cells the program drops from the form, and the tray icon's window, which Mono keeps in
+			// its window table after the icon is disposed. They are disposed here, while it is there.
+			foreach (Control c in dropped) c.Dispose();
+			dropped.Clear();
 			System.Collections.Hashtable windows = (System.Collections.Hashtable)typeof(NativeWindow).GetField("window_collection", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 			foreach (Control c in windows.Values.Cast<NativeWindow>().Select(w => Control.FromHandle(w.Handle)).Where(c => c != null && c.GetType().Name == "NotifyIconWindow").ToArray())
 				Field<NotifyIcon>(c, "owner").Dispose();
@@ -131,6 +134,7 @@ static class Ui
 	public static MainForm Start()
 	{
 		MainForm form = new MainForm();
+		form.ControlRemoved += (s, e) => dropped.Add(e.Control);
 		form.Show();
 		Pump();
 		foreach (OprogForm news in Application.OpenForms.OfType<OprogForm>().ToArray()) {
@@ -230,6 +234,16 @@ static class Ui
 	{
 		while (Field<int>(form, "GOD") != year) Press(form, Field<int>(form, "GOD") < year ? "+" : "-");
 		Pump();
+	}
+
+	/// <summary>Starts with the profile Anna, whose cycle starts on Monday 5 January 2026, open on 2026.</summary>
+	public static MainForm StartWithAnna()
+	{
+		string anna = Profile("2026010100000", "Anna", "", 28, new DateTime(2026, 1, 5));
+		MainForm form = Start();
+		Open(form, anna);
+		Year(form, 2026);
+		return form;
 	}
 
 	/// <summary>Profile menu: opens the profile of that folder.</summary>
