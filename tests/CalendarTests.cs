@@ -21,9 +21,7 @@ public class CalendarTests
 	public void PlusMinusAndTheYearButtonChangeTheYearShown()
 	{
 		Ui.Run(() => {
-			string anna = Ui.Profile("2026010100000", "Anna", "", 28, new DateTime(2026, 1, 5));
-			MainForm form = Ui.Start();
-			Ui.Open(form, anna);
+			MainForm form = Ui.StartWithAnna();
 			int now = DateTime.Today.Year, leap = now + Enumerable.Range(1, 4).First(i => DateTime.IsLeapYear(now + i));
 			Ui.Year(form, leap);
 			Assert.Equal(366, form.Controls.OfType<PnelS>().Count());
