@@ -53,8 +53,8 @@ public class CalendarTests
 			Assert.Equal(1, march8.vidpraz1);
 			Assert.Equal(0, march8.vidpraz3);
 			Assert.Equal(1, jan7.vidpraz3);
-			Assert.Equal("Women's day", Ui.Item(Ui.DayMenu(march8), "State holidays").MenuItems[0].Text);
-			Assert.Equal("Christmas", Ui.Item(Ui.DayMenu(jan7), "Religious holidays").MenuItems[0].Text);
+			Ui.DayMenu(march8, menu => Assert.Equal("Women's day", Ui.Item(menu, "State holidays").MenuItems[0].Text));
+			Ui.DayMenu(jan7, menu => Assert.Equal("Christmas", Ui.Item(menu, "Religious holidays").MenuItems[0].Text));
 			Ui.Item(form.Menu.MenuItems[2], "Testland").PerformClick();
 			Ui.Pump();
 			Assert.Equal(0, Ui.Cell(form, 3, 8).vidpraz1);

@@ -10,9 +10,11 @@ public class DayTests
 {
 	static void Click(MainForm form, int month, int day, params string[] path)
 	{
-		Menu menu = Ui.DayMenu(Ui.Cell(form, month, day));
-		foreach (string text in path) menu = Ui.Item(menu, text);
-		((MenuItem)menu).PerformClick();
+		Ui.DayMenu(Ui.Cell(form, month, day), open => {
+			Menu menu = open;
+			foreach (string text in path) menu = Ui.Item(menu, text);
+			((MenuItem)menu).PerformClick();
+		});
 		Ui.Pump();
 	}
 
@@ -26,14 +28,15 @@ public class DayTests
 	{
 		Ui.Run(() => {
 			MainForm form = Ui.StartWithAnna();
-			ConMenuKn menu = Ui.DayMenu(Ui.Cell(form, 1, 12));
-			Assert.Equal(new[] { "", "Conception and birth", "-", "Add note", "-", "Add contact mark", "-", "Contact mark statistics" },
-				menu.MenuItems.Cast<MenuItem>().Select(m => m.Text));
-			Ui.Draw(menu.MenuItems[0]);
-			Assert.Equal("Capricorn", menu.zodiak);
-			Assert.Equal(8, menu.sroknumden);
-			Ui.Draw(menu.MenuItems[1].MenuItems[0]);
-			Ui.Draw(Ui.DayMenu(Ui.Cell(form, 1, 17)).MenuItems[1].MenuItems[0]);   // day 13: fertile
+			Ui.DayMenu(Ui.Cell(form, 1, 12), menu => {
+				Assert.Equal(new[] { "", "Conception and birth", "-", "Add note", "-", "Add contact mark", "-", "Contact mark statistics" },
+					menu.MenuItems.Cast<MenuItem>().Select(m => m.Text));
+				Ui.Draw(menu.MenuItems[0]);
+				Assert.Equal("Capricorn", menu.zodiak);
+				Assert.Equal(8, menu.sroknumden);
+				Ui.Draw(menu.MenuItems[1].MenuItems[0]);
+			});
+			Ui.DayMenu(Ui.Cell(form, 1, 17), menu => Ui.Draw(menu.MenuItems[1].MenuItems[0]));   // day 13: fertile
 		});
 	}
 
@@ -52,7 +55,7 @@ public class DayTests
 			Ui.Box(DialogResult.Yes);
 			Click(form, 1, 12, "Edit note");
 			Assert.Equal("Doctor at nine", Ui.Cell(form, 1, 12).ProfPrazdnString);
-			Assert.Equal("Doctor at nine", Ui.Item(Ui.DayMenu(Ui.Cell(form, 1, 12)), "Note").MenuItems[0].Text);
+			Ui.DayMenu(Ui.Cell(form, 1, 12), menu => Assert.Equal("Doctor at nine", Ui.Item(menu, "Note").MenuItems[0].Text));
 			Assert.DoesNotContain("ten", Notes());
 
 			Ui.Answer<DelZapLForm>(d => { Assert.Equal("Doctor at nine", d.t1.Text); Ui.Press(d, "Delete"); });
@@ -110,10 +113,10 @@ public class DayTests
 			MainForm form = Ui.StartWithAnna();
 			Ui.Answer<NewZapLForm>(d => { d.t1.Text = "Doctor at ten"; Ui.Press(d, "OK"); });
 			Click(form, 1, 12, "Add note");
-			Ui.Mouse(Ui.Cell(form, 1, 13), MouseButtons.Left);
+			Ui.Click(Ui.Cell(form, 1, 13));
 			Assert.Empty(form.Controls.OfType<PanelText>());
 			PnelS cell = Ui.Cell(form, 1, 12);
-			Ui.Mouse(cell, MouseButtons.Left);
+			Ui.Click(cell);
 			Ui.Pump();
 			PanelText panel = form.Controls.OfType<PanelText>().Single();
 			Assert.Equal("podskaz_" + cell.Name, panel.Name);

@@ -191,18 +191,27 @@ static class Ui
 		return form.Controls.OfType<PnelS>().First(c => c.mes == month - 1 && c.den == day - 1);
 	}
 
-	public static void Mouse(PnelS cell, MouseButtons button)
+	static void Mouse(PnelS cell, string name, MouseButtons button)
 	{
-		typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cell, new object[] { new MouseEventArgs(button, 1, 5, 5, 0) });
+		typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cell, new object[] { new MouseEventArgs(button, 1, 5, 5, 0) });
 	}
 
-	/// <summary>Right click on a day: the cell's mouse event, then its menu opens.</summary>
-	public static ConMenuKn DayMenu(PnelS cell)
+	/// <summary>Left click on a day: the cell's mouse down, then its mouse up.</summary>
+	public static void Click(PnelS cell)
 	{
-		Mouse(cell, MouseButtons.Right);
+		Mouse(cell, "OnMouseDown", MouseButtons.Left);
+		Mouse(cell, "OnMouseUp", MouseButtons.Left);
+	}
+
+	/// <summary>Right click on a day as Mono gives it: the cell's mouse down, then its menu opens and
+	/// the user reads it or chooses an item, and the mouse up comes only after the menu has closed.</summary>
+	public static void DayMenu(PnelS cell, Action<ConMenuKn> open)
+	{
+		Mouse(cell, "OnMouseDown", MouseButtons.Right);
 		ConMenuKn menu = (ConMenuKn)cell.ContextMenu;
 		typeof(ContextMenu).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { EventArgs.Empty });
-		return menu;
+		open(menu);
+		Mouse(cell, "OnMouseUp", MouseButtons.Right);
 	}
 
 	/// <summary>Measures and draws an owner-drawn menu item as the menu does when it shows.</summary>

@@ -2296,7 +2296,7 @@ namespace WoCa2_1_1_2
 		    				PnelS knop1a = new PnelS();
 		    				knop1a.Location = new System.Drawing.Point(sr1, sr);
 							knop1a.PolKnop = kras;
-							knop1a.MouseUp +=new MouseEventHandler(VidText);
+							knop1a.MouseDown +=new MouseEventHandler(VidText);
 							if(MESS == mes1 && DENS == den1){
 								knop1a.seg = 1;
 							}
