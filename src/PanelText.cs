@@ -90,8 +90,8 @@ public class PanelText : System.Windows.Forms.Panel
 			for (int i = 0; i <= dann.Length - 1; i++)
 			{
 				string ldat = dann[i];//подготовка
-				// Only words after the first on a line are measured with a leading space, so a
-				// wrapped line starts flush at 10.
+				// Words after the first on a line are measured and drawn with a leading space; a word
+				// that wraps to a new line keeps it.
 				if (z2 != 10)
 				{
 					ldat = " " + dann[i];
@@ -117,7 +117,7 @@ public class PanelText : System.Windows.Forms.Panel
 					this.Height = Convert.ToInt32(ZA + 20);
 				}
 				//Вывод текста
-				formGraphics.DrawString(dann[i], myFont, myBr, z2, z1);
+				formGraphics.DrawString(ldat, myFont, myBr, z2, z1);
 				z2 = z2 + kk;
 			}
 			myFont = null;
@@ -174,7 +174,7 @@ public class PanelText : System.Windows.Forms.Panel
 					this.Height = Convert.ToInt32(Za + 20);
 				}
 				//Вывод текста
-				formGraphics.DrawString(time1[j], myFont1, myBr1, z2, z1);
+				formGraphics.DrawString(ltim, myFont1, myBr1, z2, z1);
 				z2 = z2 + k1;
 			}
 			myFont1 = null;
@@ -230,7 +230,7 @@ public class PanelText : System.Windows.Forms.Panel
 				}
 
 				//Вывод текста
-				formGraphics.DrawString(religi[k], myFont2, myBr2, z2, z1);
+				formGraphics.DrawString(lreligi, myFont2, myBr2, z2, z1);
 				z2 = z2 + k2;
 			}
 			myFont2 = null;
