@@ -747,10 +747,6 @@ public class ConMenuKn : ContextMenu
 				s1=null;
 			}
 
-			// MetMass is cleared after drawing, so a repaint without a new MeasureItem call shows
-			// no comment lines. M44 refills it on each measure.
-			MetMass.Clear();
-
 			e.DrawFocusRectangle();
 			b=null;
 			b2=null;

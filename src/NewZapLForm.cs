@@ -92,8 +92,6 @@ gr.DrawRectangle(pen1,rect1);
 Font font1 = new System.Drawing.Font("Tahoma",8);
 SolidBrush brush2 = new SolidBrush(color2);
 gr.DrawString(ttt,font1,brush2,10,5);
-// ttt is cleared after its first paint, so any later repaint shows an empty title.
-ttt=null;
 
 //keydate-mes
 Rectangle rect2=new Rectangle(10,50,80,15);

@@ -193,9 +193,6 @@ public class LegendForm : Form
     sbr2=null;
     NPen2=null;
     f2=null;
-    // This clears str, so a later repaint draws an empty first key label unless the caller sets
-    // str again.
-    str=null;
     g=null;
     }
   }

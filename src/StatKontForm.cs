@@ -52,9 +52,7 @@ public class StatKontForm: Form
         Font font=new Font("Tahoma",8);
         SolidBrush brush2=new SolidBrush(color2);
         string s=n.ToString(); string txt=ttt+" "+s;
-        // The title strings are set to null after they are drawn, so any later repaint shows the
-        // headers without text.
-        gr.DrawString(txt,font,brush2,10,5); ttt=null;
+        gr.DrawString(txt,font,brush2,10,5);
 
 	// t alternates the two green fills and is carried across the rating, month and weekday charts,
 	// so each chart's first colour depends on how many bars came before it.
@@ -68,7 +66,7 @@ public class StatKontForm: Form
         Rectangle rt4x=new Rectangle(10,40,280,120);
         SolidBrush brush4=new SolidBrush(color1);
         gr.FillRectangle(brush3, rt4x); gr.FillRectangle(brush4, rt4); gr.DrawRectangle(pen,rt4x);
-        gr.DrawString(fs,font,brush2,15,45); fs=null;
+        gr.DrawString(fs,font,brush2,15,45);
 	 Rectangle rtx=new Rectangle(150,60,140,100); gr.FillRectangle(brush3a, rtx); 
         Point p1x=new Point(10,60); Point p2x=new Point(290,60); Point p3x=new Point(150,60); Point p4x=new Point(150,160);
         Pen penn=new Pen(Color.Black,1); gr.DrawLine(penn,p1x,p2x); gr.DrawLine(penn,p3x,p4x); penn=null;
@@ -113,7 +111,7 @@ public class StatKontForm: Form
         Rectangle rt1x=new Rectangle(300,40,280,120);
         SolidBrush brush1=new SolidBrush(color1);
         gr.FillRectangle(brush3, rt1x); gr.FillRectangle(brush1, rt1); gr.DrawRectangle(pen1,rt1x);
-        gr.DrawString(fos,font,brush2,305,45); fos=null;
+        gr.DrawString(fos,font,brush2,305,45);
 	 rtx=new Rectangle(440,60,140,100); gr.FillRectangle(brush3a, rtx); 
         Point p1x5=new Point(300,60); Point p2x5=new Point(580,60); Point p3x5=new Point(440,60); Point p4x5=new Point(440,160);
         Pen pen7=new Pen(Color.Black,1); gr.DrawLine(pen7,p1x5,p2x5); gr.DrawLine(pen7,p3x5,p4x5); pen7=null;
@@ -144,7 +142,7 @@ public class StatKontForm: Form
         Rectangle rt2x=new Rectangle(10,170,280,260);
         SolidBrush brush2x=new SolidBrush(color1);
         gr.FillRectangle(brush3, rt2x); gr.FillRectangle(brush2x, rt2); gr.DrawRectangle(pen2,rt2x);
-        gr.DrawString(fsm,font,brush2,15,175); fsm=null;
+        gr.DrawString(fsm,font,brush2,15,175);
 	 rtx=new Rectangle(150,190,140,240); gr.FillRectangle(brush3a, rtx); 
         Point p1x6=new Point(10,190); Point p2x6=new Point(290,190); Point p3x6=new Point(150,190); Point p4x6=new Point(150,430);
         Pen pen8=new Pen(Color.Black,1); gr.DrawLine(pen8,p1x6,p2x6); gr.DrawLine(pen8,p3x6,p4x6); pen8=null;
@@ -173,7 +171,7 @@ public class StatKontForm: Form
         Rectangle rt3x=new Rectangle(300,170,280,260);
         SolidBrush brush3x=new SolidBrush(color1);
         gr.FillRectangle(brush3, rt3x); gr.FillRectangle(brush3x, rt3); gr.DrawRectangle(pen3,rt3x);
-        gr.DrawString(fsn,font,brush2,305,175); fsn=null;
+        gr.DrawString(fsn,font,brush2,305,175);
 	 rtx=new Rectangle(440,190,140,240); gr.FillRectangle(brush3a, rtx); 
         Point p1x7=new Point(300,190); Point p2x7=new Point(580,190); Point p3x7=new Point(440,190); Point p4x7=new Point(440,430);
         Pen pen9=new Pen(Color.Black,1); gr.DrawLine(pen9,p1x7,p2x7); gr.DrawLine(pen9,p3x7,p4x7); pen9=null;
