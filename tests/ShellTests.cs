@@ -24,16 +24,31 @@ public class ShellTests
 	public void DefaultProfileIsOpenedAtTheNextStart()
 	{
 		Ui.Run(() => {
-			Ui.Profile("2026010100000", "Anna", "", 28, new DateTime(2026, 1, 5));
-			Ui.Profile("2026010100001", "Bella", "", 28, new DateTime(2026, 1, 5));
+			string anna = Ui.Profile("2026010100000", "Anna", "", 28, new DateTime(2026, 1, 5));
+			string bella = Ui.Profile("2026010100001", "Bella", "secret", 28, new DateTime(2026, 1, 5));
+			// A contact mark on 12 January of this year, as the program keeps them in YEAR.m.
+			using (BinaryWriter w = new BinaryWriter(File.Create(Path.Combine(Ui.Dir, bella, DateTime.Today.Year + ".m")))) {
+				foreach (double d in new double[] { 12, 1, 1, 3 }) w.Write(d);
+				w.Write("Fine");
+			}
 			MainForm form = Ui.Start();
 			Ui.Item(form.Menu.MenuItems[0].MenuItems[5], "Bella").PerformClick();
 			Assert.Equal("2026010100001", File.ReadAllText(Path.Combine(Ui.Dir, "st.wc")));
 			Ui.Exit(form);
+			Ui.Answer<Pass>(p => { p.t1.Text = "secret"; Ui.Press(p, "OK"); });
 			form = Ui.Start();
+			Assert.Equal(1, Ui.Seen.Count(f => f is Pass));
 			Assert.True(Ui.Item(form.Menu.MenuItems[0].MenuItems[5], "Bella").Checked);
 			Assert.Equal("Bella", form.Menu.MenuItems[1].MenuItems.OfType<MenProf>().Single(m => m.Checked).Text);
-			Assert.NotEmpty(form.Controls.OfType<PnelS>());
+			Assert.Equal(3, Ui.Cell(form, 1, 12).metki);
+
+			// The default profile deleted: the next start opens none.
+			Ui.Open(form, anna);
+			Ui.Box(DialogResult.Yes); Ui.Box();
+			Ui.Item(form.Menu.MenuItems[0].MenuItems[2], "Bella").PerformClick();
+			Ui.Exit(form);
+			form = Ui.Start();
+			Assert.DoesNotContain(form.Menu.MenuItems[1].MenuItems.OfType<MenProf>(), m => m.Checked);
 		});
 	}
 

@@ -3878,14 +3878,9 @@ namespace WoCa2_1_1_2
 			} catch {				
 			}
 			
-				string a = null;
-				int b = -1;
 			if (s123 != null && s123.Length > 3) {
-				this.mainMenu1.MenuItems[0].MenuItems[1].Enabled = true;
 				for (int i = 0; i < this.mainMenu1.MenuItems[0].MenuItems[5].MenuItems.Count; i++) {
 					MenProfStartMen prst = (MenProfStartMen)this.mainMenu1.MenuItems[0].MenuItems[5].MenuItems[i];
-					a = prst.ProfI;
-					b = prst.indexI;
 					if (prst.ProfI == s123.Trim()) {
 						this.mainMenu1.MenuItems[0].MenuItems[5].MenuItems[i].Checked = true;
 						this.mainMenu1.MenuItems[1].MenuItems[i].PerformClick();
@@ -3894,12 +3889,6 @@ namespace WoCa2_1_1_2
 				}
 			}
 			nazv = null;
-			if (a != null & b >= 0) {
-				this.MenuProfIndex = -1;
-				ZagrDanProf(a, b, 0);
-				DenCikla();
-				TrayTextIcon();
-			}
 			if (newload == 0) {
 				if (formmax == 0) {
 					this.WindowState = FormWindowState.Minimized;
