@@ -32,6 +32,7 @@ public class ProfileTests
 			});
 			form.Menu.MenuItems[0].MenuItems[0].PerformClick();
 			Assert.Equal("Profile (1)", form.Menu.MenuItems[1].Text);
+			Assert.Equal("No profile", form.Menu.MenuItems[1].MenuItems[2].Text);
 			MenProf item = form.Menu.MenuItems[1].MenuItems.OfType<MenProf>().First();
 			Assert.Equal("Maria", item.Text);
 			using (BinaryReader r = new BinaryReader(File.OpenRead(Path.Combine(Ui.Dir, item.ProfI, item.ProfI + ".prof")))) {
@@ -133,6 +134,7 @@ public class ProfileTests
 			Assert.Equal(new[] { "Delete the profile \"Anna\"?", "Deleted the profile \"Anna\"" }, Ui.Boxes);
 			Assert.False(Directory.Exists(Path.Combine(Ui.Dir, anna)));
 			Assert.Equal("Profile (0)", form.Menu.MenuItems[1].Text);
+			Assert.Equal("No profile", form.Menu.MenuItems[1].MenuItems[1].Text);
 		});
 	}
 

@@ -1717,6 +1717,7 @@ namespace WoCa2_1_1_2
 			int gmp = mainMenu1.MenuItems[1].MenuItems.Count-2;
 			string defglav = myLang[9].ToString() +" (" +gmp.ToString()+")";
 			this.mainMenu1.MenuItems[1].Text = defglav;
+			this.mainMenu1.MenuItems[1].MenuItems[mainMenu1.MenuItems[1].MenuItems.Count-1].Text = myLang[10].ToString();
 		}
 		
 		void CloseForm(System.Object obj, System.EventArgs e)
@@ -3237,6 +3238,7 @@ namespace WoCa2_1_1_2
 			int gmp = mainMenu1.MenuItems[1].MenuItems.Count-2;
 			string defglav = myLang[9].ToString() +" (" +gmp.ToString()+")";
 			this.mainMenu1.MenuItems[1].Text = defglav;
+			this.mainMenu1.MenuItems[1].MenuItems[mainMenu1.MenuItems[1].MenuItems.Count-1].Text = myLang[10].ToString();
 		}
 		
 		void MenuProfZag() {
