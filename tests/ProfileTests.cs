@@ -124,17 +124,28 @@ public class ProfileTests
 	}
 
 	[Fact]
-	public void DeleteProfileAsksAndRemovesItsFolder()
+	public void DeleteProfileAsksRemovesItsFolderAndKeepsTheOpenProfilesPlace()
 	{
 		Ui.Run(() => {
-			string anna = Ui.Profile("2026010100000", "Anna", "", 28, new DateTime(2026, 1, 5));
+			Ui.Profile("2026010100000", "Anna", "", 28, new DateTime(2026, 1, 5));
+			Ui.Profile("2026010100001", "Bella", "", 28, new DateTime(2026, 1, 5));
+			Ui.Profile("2026010100002", "Maria", "", 28, new DateTime(2026, 1, 5));
 			MainForm form = Ui.Start();
+			// the menu lists the folders in the file system's order: delete the first while the second is open
+			MenProf[] listed = form.Menu.MenuItems[1].MenuItems.OfType<MenProf>().ToArray();
+			string first = listed[0].Text, second = listed[1].Text, third = listed[2].Text;
+			Ui.Item(form.Menu.MenuItems[1], second).PerformClick();
+			Ui.Pump();
 			Ui.Box(DialogResult.Yes); Ui.Box();
-			Ui.Item(form.Menu.MenuItems[0].MenuItems[2], "Anna").PerformClick();
-			Assert.Equal(new[] { "Delete the profile \"Anna\"?", "Deleted the profile \"Anna\"" }, Ui.Boxes);
-			Assert.False(Directory.Exists(Path.Combine(Ui.Dir, anna)));
-			Assert.Equal("Profile (0)", form.Menu.MenuItems[1].Text);
-			Assert.Equal("No profile", form.Menu.MenuItems[1].MenuItems[1].Text);
+			Ui.Item(form.Menu.MenuItems[0].MenuItems[2], first).PerformClick();
+			Assert.Equal(new[] { "Delete the profile \"" + first + "\"?", "Deleted the profile \"" + first + "\"" }, Ui.Boxes);
+			Assert.False(Directory.Exists(Path.Combine(Ui.Dir, listed[0].ProfI)));
+			Assert.Equal("Profile (2)", form.Menu.MenuItems[1].Text);
+			Assert.Equal("No profile", form.Menu.MenuItems[1].MenuItems[3].Text);
+			Ui.Item(form.Menu.MenuItems[1], third).PerformClick();
+			Ui.Pump();
+			Assert.Equal(third, form.Menu.MenuItems[1].MenuItems.OfType<MenProf>().Single(m => m.Checked).Text);
+			Assert.Contains("-- " + third, Balloon(form));
 		});
 	}
 

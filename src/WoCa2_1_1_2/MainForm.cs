@@ -3217,6 +3217,7 @@ namespace WoCa2_1_1_2
 						MenProf de1G = (MenProf)obj2;
 						if (spss == de1G.ProfI) {
 							this.mainMenu1.MenuItems[1].MenuItems[i].Checked = true;
+							this.MenuProfIndex = i;
 							break;
 						}
 						obj2 = null;
