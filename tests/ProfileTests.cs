@@ -68,16 +68,30 @@ public class ProfileTests
 	}
 
 	[Fact]
-	public void PasswordProfileAsksAndRefusesAWrongPassword()
+	public void PasswordProfileAsksAndRefusesAWrongPasswordOrACancel()
 	{
 		Ui.Run(() => {
 			string bella = Ui.Profile("2026010100001", "Bella", "secret", 28, new DateTime(2026, 1, 5));
-			MainForm form = Ui.Start();
+			using (BinaryWriter w = new BinaryWriter(File.Create(Path.Combine(Ui.Dir, bella, bella + ".profz")))) {
+				w.Write(12.0); w.Write(1.0); w.Write("Bella's note");
+			}
+			MainForm form = Ui.StartWithAnna();
+			MenuItem settings = form.Menu.MenuItems[0].MenuItems[1];
 			Ui.Answer<Pass>(p => { p.t1.Text = "wrong"; Ui.Press(p, "OK"); });
 			Ui.Box();
 			Ui.Open(form, bella);
 			Assert.Equal(new[] { "Invalid password!" }, Ui.Boxes);
 			Assert.Empty(form.Controls.OfType<PnelS>());
+			Assert.False(settings.Enabled);
+			// A cancelled prompt leaves no profile open: Bella's note is not drawn on Anna's calendar.
+			Ui.Open(form, "2026010100000");
+			Ui.Answer<Pass>(p => Ui.Press(p, "Cancel"));
+			Ui.Open(form, bella);
+			Ui.Year(form, 2027);
+			Ui.Year(form, 2026);
+			Assert.Empty(form.Controls.OfType<PnelS>());
+			Assert.DoesNotContain(form.Menu.MenuItems[1].MenuItems.Cast<MenuItem>(), m => m.Checked);
+			Assert.False(settings.Enabled);
 			Ui.Answer<Pass>(p => { p.t1.Text = "secret"; Ui.Press(p, "OK"); });
 			Ui.Open(form, bella);
 			Assert.NotEmpty(form.Controls.OfType<PnelS>());

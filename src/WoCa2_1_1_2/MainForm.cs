@@ -3579,10 +3579,14 @@ namespace WoCa2_1_1_2
 								}
 								this.ReadFil();
 							}
-						} else 
+						} else {
+							// Cancelled: MenuProf has already dropped the open profile's notes and marks for this
+							// one's, so no profile stays open, as on a wrong password.
+							ZagrDanProf(namef, this.MenuProfIndex, invalid);
 							if (invalid == 1) {
 								this.Invalidate();
 							}
+						}
 					}
     			}
     			m = null;
@@ -3613,6 +3617,7 @@ namespace WoCa2_1_1_2
 			}
 			
 			if (this.MenuProfIndex < 0) {
+				this.mainMenu1.MenuItems[0].MenuItems[1].Enabled = false;
 				for (int i = 0; i < this.mainMenu1.MenuItems[2].MenuItems.Count; i++) {
 					this.mainMenu1.MenuItems[2].MenuItems[i].Checked = false;
 				} 
