@@ -31,6 +31,7 @@ public class ShellTests
 				foreach (double d in new double[] { 12, 1, 1, 3 }) w.Write(d);
 				w.Write("Fine");
 			}
+			File.Delete(Path.Combine(Ui.Dir, "st.wc"));   // no default profile was ever chosen
 			MainForm form = Ui.Start();
 			Ui.Item(form.Menu.MenuItems[0].MenuItems[5], "Bella").PerformClick();
 			Assert.Equal("2026010100001", File.ReadAllText(Path.Combine(Ui.Dir, "st.wc")));

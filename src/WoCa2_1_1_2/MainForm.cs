@@ -3326,9 +3326,12 @@ namespace WoCa2_1_1_2
 				string s123 = null;
 				di = (new DirectoryInfo(polput));
 				string nazv = polput +"\\st.wc";
-				System.IO.StreamReader counts1 = new System.IO.StreamReader(nazv);
-				s123 = counts1.ReadLine();
-				counts1.Close();
+				try {
+					System.IO.StreamReader counts1 = new System.IO.StreamReader(nazv);
+					s123 = counts1.ReadLine();
+					counts1.Close();
+				} catch {
+				}
 				
 				if (s123 != null && s123.Length > 3) {
 					for (int i = 0; i < this.mainMenu1.MenuItems[0].MenuItems[5].MenuItems.Count; i++) {
