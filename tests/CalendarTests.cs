@@ -25,11 +25,13 @@ public class CalendarTests
 			int now = DateTime.Today.Year, leap = now + Enumerable.Range(1, 4).First(i => DateTime.IsLeapYear(now + i));
 			Ui.Year(form, leap);
 			Assert.Equal(366, form.Controls.OfType<PnelS>().Count());
-			Assert.Equal("29", Ui.Cell(form, 2, 29).dat);
+			PnelS leapDay = Ui.Cell(form, 2, 29);
+			Assert.Equal("29", leapDay.dat);
 			Ui.Press(form, "-");
 			Ui.Pump();
 			Assert.Equal(leap - 1, Ui.Field<int>(form, "GOD"));
 			Assert.Equal(365, form.Controls.OfType<PnelS>().Count());
+			Assert.True(leapDay.IsDisposed);   // the year's cells are let go with their windows
 			Ui.Press(form, "Current year");
 			Ui.Pump();
 			Assert.Equal(now, Ui.Field<int>(form, "GOD"));

@@ -1981,7 +1981,7 @@ namespace WoCa2_1_1_2
 					knop1 = 1;
 				}
 				if (knop1 == 1) {
-					this.Controls.Remove(this.Controls[i]);
+					this.Controls[i].Dispose();
 					kol1++;
 					s123--;
 					i--;
@@ -4249,7 +4249,7 @@ namespace WoCa2_1_1_2
 				string nameforma1 = this.Controls[i].Name.ToString();
 				int ind1 = nameforma1.IndexOf("podskaz_");
 				if (ind1 >= 0) {
-					this.Controls.Remove(this.Controls[i]);
+					this.Controls[i].Dispose();
 					s123--;
 					i--;
 				}
