@@ -121,10 +121,13 @@ public class ProfileTests
 	public void EditOpenProfileShowsItsSettingsAndSavesTheChange()
 	{
 		Ui.Run(() => {
-			MainForm form = Ui.StartWithAnna();
+			// A 25-day cycle (23 to 27): below the dialog's own starting limits.
+			string anna = Ui.Profile("2026010100000", "Anna", "", 25, new DateTime(2026, 1, 5));
+			MainForm form = Ui.Start();
+			Ui.Open(form, anna);
 			Ui.Answer<NewProfForm>(d => {
 				Assert.Equal("Anna", d.t1.Text);
-				Assert.Equal(28, d.ud3.Value);
+				Assert.Equal(new decimal[] { 27, 23, 25 }, new[] { d.ud1.Value, d.ud2.Value, d.ud3.Value });
 				Assert.Equal(5, d.ud9.Value);
 				d.t1.Text = "Anya";
 				Ui.Press(d, "OK");
@@ -132,8 +135,11 @@ public class ProfileTests
 			form.Menu.MenuItems[0].MenuItems[1].PerformClick();
 			Assert.Equal("Anya", form.Menu.MenuItems[1].MenuItems.OfType<MenProf>().Single(m => m.Checked).Text);
 			Assert.Contains("-- Anya", Balloon(form));
-			using (BinaryReader r = new BinaryReader(File.OpenRead(Path.Combine(Ui.Dir, "2026010100000", "2026010100000.prof"))))
+			using (BinaryReader r = new BinaryReader(File.OpenRead(Path.Combine(Ui.Dir, anna, anna + ".prof")))) {
 				Assert.Equal("Anya", r.ReadString());
+				r.ReadString();
+				Assert.Equal(25, r.ReadDouble());
+			}
 		});
 	}
 

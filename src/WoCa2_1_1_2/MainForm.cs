@@ -1469,9 +1469,9 @@ namespace WoCa2_1_1_2
 						newprofwr.t2.Enabled = true;
 						newprofwr.CheckBox2.Checked = true;
 					}
-					newprofwr.ud3.Value = (decimal)((int)yyy1);
 					newprofwr.ud1.Value = (decimal)((int)yyy2);
 					newprofwr.ud2.Value = (decimal)((int)yyy3);
+					newprofwr.ud3.Value = (decimal)((int)yyy1);
 					newprofwr.ud4.Value = (decimal)((int)yyy4);
 					if (yyy5 == 0) {
 						newprofwr.ovulauto = 1;
