@@ -1706,7 +1706,7 @@ namespace WoCa2_1_1_2
 						object obj = new object();
 						obj = this.mainMenu1.MenuItems[0].MenuItems[2].MenuItems[i];
 						MenProfDelMen de1G = (MenProfDelMen)obj;
-						if (spss == de1G.ProfI) {
+						if (spss1 == de1G.ProfI) {
 							this.mainMenu1.MenuItems[0].MenuItems[2].MenuItems[i].Enabled = false;
 							break;
 						}
@@ -3228,7 +3228,7 @@ namespace WoCa2_1_1_2
 						object obj2 = new object();
 						obj2 = this.mainMenu1.MenuItems[0].MenuItems[2].MenuItems[i];
 						MenProfDelMen de1G = (MenProfDelMen)obj2;
-						if (spss == de1G.ProfI) {
+						if (spss1 == de1G.ProfI) {
 							this.mainMenu1.MenuItems[0].MenuItems[2].MenuItems[i].Enabled = false;
 							break;
 						}
@@ -3758,6 +3758,7 @@ namespace WoCa2_1_1_2
 			try {
 				RegistryKey aK = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(path1, true);
 				aK.DeleteValue(prg_name);
+				aK.Close();
 				this.mainMenu1.MenuItems[0].MenuItems[7].Checked = false;
 			} catch {
 				MessageBox.Show("Ошибка удаления записи из реестра!","Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -3820,6 +3821,7 @@ namespace WoCa2_1_1_2
     						break;
     					}
     				}
+    				aKey.Close();
     			} catch {
     			}
     			
