@@ -378,8 +378,10 @@ ud6.Enabled=false;
 else
  {
 CheckBox1.Checked=false;
-// With ovul left at 0, this is below ud6's minimum of 4 and throws.
+if(ovul!=0)
+ {
 ud6.Value=ovul;
+ }
  }
 if(god!=0)
  {
