@@ -74,10 +74,9 @@ public class StatKontForm: Form
 	ArrayList sta=new ArrayList();
         sta.Add(f1); sta.Add(f2); sta.Add(f3); sta.Add(f4); sta.Add(f5);
 	int max=0; for(int i=0; i<5; i++) {if(statfaz[i]>max){max=statfaz[i];}}
-	// Integer scaling keeps the longest bar at or below 100 pixels. For example, max 3 gives mod
-	// 33 and a 99-pixel bar. Any max above 100 gives mod 0, so every bar has zero width. With no
-	// data, mod stays 0 and no division by zero occurs.
-	int mod=0; if(max>0) {mod=100/max;}// 100 пикселей
+	// Scaling makes the longest bar 100 pixels for any max. For example, max 200 gives mod 0.5 and
+	// max 3 gives mod 33.3. With no data, mod stays 0 and no division by zero occurs.
+	double mod=0; if(max>0) {mod=100.0/max;}// 100 пикселей
 	ArrayList stc=new ArrayList();
         // Counts are reordered to line up with labels f1 to f5: phase indexes 2, 1, 3, 4, then 0.
         stc.Add(statfaz[2]); stc.Add(statfaz[1]); stc.Add(statfaz[3]); stc.Add(statfaz[4]); stc.Add(statfaz[0]); 
@@ -91,7 +90,7 @@ public class StatKontForm: Form
               // rendered width.
               SizeF size=e.Graphics.MeasureString(sta[i].ToString(), font6); int s1=(int)size.Width+5; 
 		gr.DrawString(sta[i].ToString(),font6,brush7,150-s1,i2);
-		int ws=(int)stc[i]*mod;
+		int ws=(int)((int)stc[i]*mod);
               Rectangle rt6=new Rectangle(150,i3,ws,20);
 		// Bar colours follow the reordered list, so statfaz[0] is drawn last in white.
 		if(i==1) {brush6=new SolidBrush(color_z1);}
@@ -116,7 +115,7 @@ public class StatKontForm: Form
         Point p1x5=new Point(300,60); Point p2x5=new Point(580,60); Point p3x5=new Point(440,60); Point p4x5=new Point(440,160);
         Pen pen7=new Pen(Color.Black,1); gr.DrawLine(pen7,p1x5,p2x5); gr.DrawLine(pen7,p3x5,p4x5); pen7=null;
 	int max1=0; for(int i=0; i<5; i++) {if(statocen[i]>max1){max1=statocen[i];}}
-	int mod1=0; if(max1>0) {mod1=100/max1;}// 100 пикселей
+	double mod1=0; if(max1>0) {mod1=100.0/max1;}// 100 пикселей
        SolidBrush brush7a=new SolidBrush(Color.Black);
        SolidBrush brush7b=new SolidBrush(Color.White);
        Font font7=new Font("Tahoma",8);
@@ -126,7 +125,7 @@ public class StatKontForm: Form
               // Rating labels show 1 to 5 for array indexes 0 to 4.
               int num=i+1; SizeF size=e.Graphics.MeasureString(num.ToString(), font7); int ss=(int)size.Width+5; 
 		gr.DrawString(num.ToString(),font7,brush7a,440-ss,i24);
-		int w1=statocen[i]*mod1;
+		int w1=(int)(statocen[i]*mod1);
               Rectangle rt7=new Rectangle(440,i31,w1,20);
 		if(t==0) {gr.FillRectangle(brush5, rt7); t=1;}
 		else {gr.FillRectangle(brush5a, rt7); t=0;}
