@@ -733,9 +733,8 @@ public class DelSpisPrForm : Form
 	        }
 	      catch
 	        {
-	        // Returns without selecting an item, and keeps whatever items were added before this
-	        // file.
-	        return;
+	        // Skips this file; the rest are still listed.
+	        continue;
 	        }
 	      try
 	        {
