@@ -240,9 +240,9 @@ public class PanelText : System.Windows.Forms.Panel
 		// paint.
 		int ClOK = 0;//точка начала фрейма по ширине
 		int ClYOK = 0;//точка начала фрейма по высоте
-		// If the panel would cross the right edge (10 pixel margin), it is flipped to the left of
-		// x.
-		int ClOx = xmax - this.ClientSize.Width - 10;//разница в ширине экрана и рабочих полотен
+		// If the panel, placed 19 pixels right of x, would cross the right edge (10 pixel margin),
+		// it is flipped to the left of x.
+		int ClOx = xmax - this.ClientSize.Width - 10 - 19;//разница в ширине экрана и рабочих полотен
 		// The 60 pixel margin at the bottom is larger than the right one; crossing it flips the
 		// panel above y.
 		int ClOy = ymax - this.ClientSize.Height - 60;//разница в высоте экрана и рабочих полотен
