@@ -941,7 +941,7 @@ public class ConMenuKn : ContextMenu
 			// Integer division counts whole cycles of length srok inside zach_num days; srok of
 			// zero throws DivideByZeroException here. Example: zach_num=275, srok=28 gives a5=10,
 			// a6=252, a7=-252.
-			int a5=(int)zach_num/srok+1;
+			int a5=zach_num/srok+1;
 			int a6=srok*(a5-1);
 			// a6 minus twice itself is -a6, so al lies a6 days before all_date_ja.
 			int a7=a6-(a6*2);
@@ -955,7 +955,7 @@ public class ConMenuKn : ContextMenu
 			// cycle is stepped back.
 			if (num<srok_vynash)
 			{
-				a5=(int)zach_num/srok+1+1;
+				a5=zach_num/srok+1+1;
 				a6=srok*(a5-1);
 				a7=a6-(a6*2);
 				al=all_date_ja.AddDays(a7);

@@ -385,8 +385,7 @@ namespace WoCa2_1_1_2
 			this.mainMenu1.MenuItems[7].MenuItems[8].Text = myLang[29].ToString();
 			this.mainMenu1.MenuItems[7].MenuItems[10].Text = myLang[30].ToString();
 			{
-				int aadsad = mainMenu1.MenuItems[6].MenuItems[6].MenuItems.Count;
-				for (int s = 0; s < aadsad; s++) {
+				for (int s = 0; s < mainMenu1.MenuItems[6].MenuItems[6].MenuItems.Count; s++) {
 					MenLang ds = (MenLang)mainMenu1.MenuItems[6].MenuItems[6].MenuItems[s];
 					string lang1 = ds.FileI;
 					if ((lang1 == lang)) {
@@ -990,8 +989,7 @@ namespace WoCa2_1_1_2
 										filer.Write(der1);
 										filer.Write(der2);
 									} else {
-										DialogResult asds = MessageBox.Show(myLang[136].ToString(),"", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-											if (asds == DialogResult.Yes) {
+										if (MessageBox.Show(myLang[136].ToString(),"", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
 												filer.Write(newden);
 												filer.Write(newmes);
 												filer.Write(tt1);
@@ -1768,7 +1766,7 @@ namespace WoCa2_1_1_2
 				char[] vvm1 = vvm.ToCharArray();
 				string[] vvm2 = null;
 				vvm2 = MenuProfFile.Split(vvm1); 
-				string vvm3 = vvm2[0].ToString();
+				string vvm3 = vvm2[0];
 				string filer = polput +"\\"+vvm3+"\\"+GOD.ToString()+".m";
 				System.IO.BinaryWriter filew;
 				try {				
@@ -1816,7 +1814,7 @@ namespace WoCa2_1_1_2
 				char[] vvm1 = vvm.ToCharArray();
 				string[] vvm2 = null;
 				vvm2 = MenuProfFile.Split(vvm1); 
-				string vvm3 = vvm2[0].ToString();
+				string vvm3 = vvm2[0];
 				string nazM = polput +"\\"+vvm3+"\\"+GOD.ToString()+".m";
 				
 				System.Collections.ArrayList massStr = new System.Collections.ArrayList();
@@ -2088,12 +2086,10 @@ namespace WoCa2_1_1_2
 				System.TimeSpan ss11min = dt2 - kurgod1min;
 				int ss22min = int.Parse(ss11min.TotalMinutes.ToString());
 				int ss33min =  System.Math.Abs(ss22min);
-				cekcik = 42524;
 				cekden = 1440;
 				int brrr1 = ss33min/cekcik;
-				int brrr = ss33min - (brrr1*cekcik);
 				moonsvig = 0;
-				minmuun = brrr;
+				minmuun = ss33min - (brrr1*cekcik);
 			}
 			kolknopok = 0;
 			int sss33 = 0;
@@ -2176,9 +2172,9 @@ namespace WoCa2_1_1_2
 				int tr = xtt2+2;
 				int tr2 = ytt2+4;
 				int zal = xtt2+20;
-				int tzal = ytt2+(int)yll; 
+				int tzal = ytt2+yll; 
 				int dzal1 = ytt2+20; 
-				int dzal2 = (int)xll+xtt2;
+				int dzal2 = xll+xtt2;
 				System.Drawing.Font drawFont1d = new System.Drawing.Font("Tahoma", 8);
    				System.Drawing.SolidBrush drawBrush1d = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
 				for (int kkk = 0; kkk < 7; kkk++) {
@@ -2358,7 +2354,7 @@ namespace WoCa2_1_1_2
 							codenew1.GosPrazdnString = GosPrazdnDen1;
 							codenew1.ReligPrazdnString = ReligPrazdnDen1;
 		    				
-		    				knop1a.ContextMenu =(System.Windows.Forms.ContextMenu)codenew1;
+		    				knop1a.ContextMenu =codenew1;
 
 		    				
 		    				knop1a.den = i;
@@ -2705,7 +2701,7 @@ namespace WoCa2_1_1_2
 			char[] vvm1 = vvm.ToCharArray();
 			string[] vvm2 = null;
 			vvm2 = MenuProfFile.Split(vvm1); 
-			string vvm3 = vvm2[0].ToString();
+			string vvm3 = vvm2[0];
 			string nazv1 = polput + "\\" + vvm3 + ".profz";
 			DelZapLForm delzl = new DelZapLForm();
 			
@@ -2764,8 +2760,7 @@ namespace WoCa2_1_1_2
 				if(System.IO.File.Exists(nazv1)) {
 					System.IO.BinaryWriter filew = new System.IO.BinaryWriter(new System.IO.FileStream(nazv1, System.IO.FileMode.Create));
 					try {
-						int aaa123 = mass2.Count;
-						for(int i = 0; i < aaa123; i++) {
+						for(int i = 0; i < mass2.Count; i++) {
 							double den21 = red_den;
 							double mes21 = red_mes;
 							string vvm1a = "|";
@@ -2773,9 +2768,9 @@ namespace WoCa2_1_1_2
 							string[] vvm1a2 = null;
 							string vvm1a3 = mass2[i].ToString();
 							vvm1a2 = vvm1a3.Split(vvm1a1); 
-							double den211 = double.Parse(vvm1a2[0].ToString());
-							double mes211 =  double.Parse(vvm1a2[1].ToString());
-							string str211 = vvm1a2[2].ToString();
+							double den211 = double.Parse(vvm1a2[0]);
+							double mes211 =  double.Parse(vvm1a2[1]);
+							string str211 = vvm1a2[2];
 							int nnnn1 = 1;
 							if (den211 == den21 & mes211 == mes21) {
 								nnnn1 = 0;
@@ -2839,7 +2834,7 @@ namespace WoCa2_1_1_2
 				char[] vvm1 = vvm.ToCharArray();
 				string[] vvm2 = null;
 				vvm2 = MenuProfFile.Split(vvm1); 
-				string vvm3 = vvm2[0].ToString();
+				string vvm3 = vvm2[0];
 				string namef = polput +"\\"+vvm3+".profz";
 				System.Collections.ArrayList mass1 = new System.Collections.ArrayList();
 				int vvvv1 = 0;
@@ -2893,8 +2888,7 @@ namespace WoCa2_1_1_2
           				return;
     				}
 					try {
-						int aaa123 = mass1.Count;
-						for(int i = 0; i < aaa123; i++) {
+						for(int i = 0; i < mass1.Count; i++) {
 							string vvm1a = "|";
 							char[] vvm1a1 = vvm1a.ToCharArray();
 							string[] vvm1a2 = null;

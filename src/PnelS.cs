@@ -248,8 +248,8 @@ public class PnelS : System.Windows.Forms.PictureBox
 			System.Drawing.Pen myPen6 = new System.Drawing.Pen(System.Drawing.Color.Black, 1);
 			System.Drawing.SolidBrush myBrush6 = new System.Drawing.SolidBrush(color_moon);
 			System.Drawing.Rectangle myRect = new System.Drawing.Rectangle(13, 1, 4, 4);
-			formGraphics.FillEllipse(myBrush6, (Rectangle)myRect);
-			formGraphics.DrawEllipse(myPen6, (Rectangle)myRect);
+			formGraphics.FillEllipse(myBrush6, myRect);
+			formGraphics.DrawEllipse(myPen6, myRect);
 			myPen6 = null;
 			myBrush6 = null;
 		}
