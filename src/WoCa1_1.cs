@@ -42,8 +42,8 @@ public class MenLang : System.Windows.Forms.MenuItem//Меню выбора яз
 }
 
 /// <summary>
-/// Menu item that carries a professional holiday's name and an index; other code gives the index
-/// its meaning.
+/// Menu item for one profile: ProfI carries the profile's folder name, indexI its place in the
+/// profile menu.
 /// </summary>
 public class MenProf : System.Windows.Forms.MenuItem
 {
